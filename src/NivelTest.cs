@@ -168,8 +168,8 @@ public class NivelTest : Nivel {
 	public override void acciones_extra(){
 	}
 	/// <summary>
-	/// Adds a third path and a new spawn at runtime, stores its five waves in row 2 and starts them
-	/// at once; row 2 must already exist in oleadas.
+	/// Adds a third path and a new spawn at runtime, stores its five waves in row 1 (the level has
+	/// one start spawn, so the new one takes slot 1) and starts them at once.
 	/// </summary>
 	public void hola(){
 		Vector2[] puntos = new Vector2[4];
@@ -254,7 +254,7 @@ public class NivelTest : Nivel {
 			wave = new Wave ();
 			wave.set_up( spawn, n_mobs, mobs_espaniar, mobs_cantidad, mobs_intervalo, mobs_veces, reward, gas_r, delay_inicial); //Dependiendo del parametro que le demos al principio sera mejor o no
 			//y aqui se guardan, por eso el array de arrays tiene un tamaño igual a el numero de oleadas y el numero de spawns
-			oleadas [2] [j] = wave;
+			oleadas [1] [j] = wave;
 		}
 
 		// Spawns are reconfigured after the new waves are stored so the added spawn receives them.

@@ -71,21 +71,20 @@ public class TorreAoe : MonoBehaviour {
 					elegido--;
 				}
 			} else if (order == 2) {
-				elegido = 0;
+				elegido = -1;
 				for (int i = 0; i < targets.Count; i++) {
 					if (valid_target (i)) {
-						// The comparison uses entry 0 even when it is not a valid target, so entry
-						// 0 can win on score alone.
-						if (targets [elegido].GetComponent<IA> ().puntuacion < targets [i].GetComponent<IA> ().puntuacion) {
+						// Only valid entries compete; the first one found is the first candidate.
+						if (elegido < 0 || targets [elegido].GetComponent<IA> ().puntuacion < targets [i].GetComponent<IA> ().puntuacion) {
 							elegido = i;
 						}
 					}
 				}
 			} else if (order == 3) {
-				elegido = 0;
+				elegido = -1;
 				for (int i = 0; i < targets.Count; i++) {
 					if (valid_target (i)) {
-						if (targets [elegido].GetComponent<IA> ().puntuacion > targets [i].GetComponent<IA> ().puntuacion) {
+						if (elegido < 0 || targets [elegido].GetComponent<IA> ().puntuacion > targets [i].GetComponent<IA> ().puntuacion) {
 							elegido = i;
 						}
 					}
