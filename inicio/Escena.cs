@@ -101,7 +101,7 @@ public static class Escena {
 	}
 
 	private static string celda (Vector3 v) {
-		return Math.Round (v.x / 3) + "," + Math.Round (v.z / 3);
+		return (int)Math.Round (v.x / 3) + "," + (int)Math.Round (v.z / 3);
 	}
 
 	// What the screen would show.

@@ -21,7 +21,7 @@ public class InterfazTests {
 		Assert.Equal ((100, 1), (i.oro, i.poblacion));
 		Assert.Equal ("100", i.texto_oro.text);
 		// The built tower's tile offers its upgrade alone.
-		Assert.Equal (new[] { true, false, false }, i.botones.Select (b => b.gameObject.activeSelf));
+		Assert.Equal (new[] { true, false, false }, i.botones.Select (b => b.gameObject.activeInHierarchy));
 		Assert.Equal ("Torre_flechas2", i.botones [0].prefab);
 	}
 
@@ -42,7 +42,7 @@ public class InterfazTests {
 		i.poblacion = 10;
 		Assert.Equal (3, i.botones [0].check_precio ());
 		Escenas.ejecuta ("pieza 1 10");
-		Assert.All (i.botones, b => Assert.False (b.gameObject.activeSelf));
+		Assert.All (i.botones, b => Assert.False (b.gameObject.activeInHierarchy));
 	}
 
 	[Fact]
@@ -53,7 +53,7 @@ public class InterfazTests {
 		Escenas.ejecuta ("pieza 3 4", "boton 0", "avanza 0.02", "pieza 3 4", "boton 0", "avanza 0.02");
 		Assert.Equal (new[] { "Torre_flechas2(Clone)" }, torres_en (n.mapa.piezas [3, 4]));
 		Assert.Equal ((150 - 50 - 80, 0, 1), (i.oro, i.gas, i.poblacion));
-		Assert.All (i.botones, b => Assert.False (b.gameObject.activeSelf));
+		Assert.All (i.botones, b => Assert.False (b.gameObject.activeInHierarchy));
 	}
 
 	[Fact]

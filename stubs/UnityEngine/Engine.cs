@@ -71,11 +71,7 @@ namespace UnityEngine {
 		}
 		private static bool Vivo (Component c) { return !c.destruido && c.gameObject != null && !c.gameObject.destruido && c.gameObject.activeInHierarchy; }
 
-		internal static IEnumerable<T> Busca<T> () where T : Object {
-			if (typeof (GameObject).IsAssignableFrom (typeof (T)))
-				return objetos.Where (g => !g.destruido && g.activeInHierarchy).OfType<T> ();
-			return Activos<T> ();
-		}
+		internal static IEnumerable<T> Busca<T> () where T : Object { return Activos<T> (); }
 
 		internal static void Destruye (Object obj) {
 			if (obj == null || por_destruir.Contains (obj)) return;

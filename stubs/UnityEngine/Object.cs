@@ -11,7 +11,6 @@ namespace UnityEngine {
 		public string name { get; set; } = "";
 
 		public int GetInstanceID () { return id; }
-		public override string ToString () { return name; }
 		public override bool Equals (object otro) { return otro is Object o ? this == o : (otro == null && destruido); }
 		public override int GetHashCode () { return id; }
 
@@ -58,7 +57,6 @@ namespace UnityEngine {
 
 		public Transform transform { get { return (Transform)componentes [0]; } }
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return activo; } }
 		public bool activeInHierarchy { get { return activo && (transform.padre == null || transform.padre.gameObject.activeInHierarchy); } }
 		public void SetActive (bool valor) { activo = valor; }
 

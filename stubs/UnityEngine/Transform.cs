@@ -18,7 +18,6 @@ namespace UnityEngine {
 			get { return rotacion; }
 			set { rotacion = value.Normalizada (); }
 		}
-		public Transform parent { get { return padre; } }
 
 		private void Mueve (Vector3 delta) {
 			posicion += delta;
