@@ -11,7 +11,7 @@ namespace UnityEngine {
 		private static readonly List<Object> por_destruir = new List<Object> ();
 		private static readonly List<Llamada> llamadas = new List<Llamada> ();
 		private static readonly Dictionary<(Type, string), MethodInfo> metodos = new Dictionary<(Type, string), MethodInfo> ();
-		private static readonly Dictionary<(Collider, Collider), bool> pares = new Dictionary<(Collider, Collider), bool> ();
+		private static readonly HashSet<(Collider, Collider)> pares = new HashSet<(Collider, Collider)> ();
 
 		/// <summary>The fingers on the screen during the next frames (Input reads them).</summary>
 		public static List<Touch> touches = new List<Touch> ();
@@ -63,15 +63,13 @@ namespace UnityEngine {
 		}
 
 		// Components of active objects in the scene, in the order the objects were made.
-		private static IEnumerable<T> Activos<T> () {
+		internal static IEnumerable<T> Activos<T> () {
 			foreach (GameObject g in objetos.ToList ())
 				if (!g.destruido && g.activeInHierarchy)
 					foreach (Component c in g.componentes.ToList ())
 						if (c is T t && !c.destruido) yield return t;
 		}
 		private static bool Vivo (Component c) { return !c.destruido && c.gameObject != null && !c.gameObject.destruido && c.gameObject.activeInHierarchy; }
-
-		internal static IEnumerable<T> Busca<T> () where T : Object { return Activos<T> (); }
 
 		internal static void Destruye (Object obj) {
 			if (obj == null || por_destruir.Contains (obj)) return;
@@ -161,7 +159,7 @@ namespace UnityEngine {
 					if (cajas [i].Toca (cajas [j])) tocan.Add ((a, b));
 				}
 			}
-			foreach ((Collider, Collider) par in pares.Keys.ToList ()) {
+			foreach ((Collider, Collider) par in pares.ToList ()) {
 				if (par.Item1.destruido || par.Item2.destruido || !par.Item1.gameObject.activeInHierarchy || !par.Item2.gameObject.activeInHierarchy) {
 					pares.Remove (par);
 				} else if (!tocan.Contains (par)) {
@@ -169,12 +167,8 @@ namespace UnityEngine {
 					Avisa (par, "OnTriggerExit");
 				}
 			}
-			foreach ((Collider, Collider) par in tocan) {
-				if (par.Item1.destruido || par.Item2.destruido) continue;
-				bool nuevo = !pares.ContainsKey (par);
-				pares [par] = true;
-				Avisa (par, nuevo ? "OnTriggerEnter" : "OnTriggerStay");
-			}
+			foreach ((Collider, Collider) par in tocan)
+				Avisa (par, pares.Add (par) ? "OnTriggerEnter" : "OnTriggerStay");
 		}
 		private static void Avisa ((Collider, Collider) par, string mensaje) {
 			EnviaMensaje (par.Item1.gameObject, mensaje, true, par.Item2);
@@ -183,7 +177,7 @@ namespace UnityEngine {
 
 		// detectCollisions set false: the body's pairs end now, with their exit messages.
 		internal static void SinColisiones (Rigidbody r) {
-			foreach ((Collider, Collider) par in pares.Keys.ToList ()) {
+			foreach ((Collider, Collider) par in pares.ToList ()) {
 				if (par.Item1.GetComponentInParent<Rigidbody> () == r || par.Item2.GetComponentInParent<Rigidbody> () == r) {
 					pares.Remove (par);
 					Avisa (par, "OnTriggerExit");

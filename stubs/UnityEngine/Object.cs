@@ -39,8 +39,8 @@ namespace UnityEngine {
 		}
 		public static void Destroy (Object obj) { Engine.Destruye (obj); }
 
-		public static T FindObjectOfType<T> () where T : Object { return Engine.Busca<T> ().FirstOrDefault (); }
-		public static T[] FindObjectsOfType<T> () where T : Object { return Engine.Busca<T> ().ToArray (); }
+		public static T FindObjectOfType<T> () where T : Object { return Engine.Activos<T> ().FirstOrDefault (); }
+		public static T[] FindObjectsOfType<T> () where T : Object { return Engine.Activos<T> ().ToArray (); }
 	}
 
 	public class GameObject : Object {
