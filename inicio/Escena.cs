@@ -64,9 +64,13 @@ public static class Escena {
 		case "boton":
 		case "descripcion":
 			BotonTorre boton = interfaz.botones [int.Parse (p [1])];
+			// A hidden button can be neither pointed at nor clicked.
+			if (!boton.gameObject.activeInHierarchy) {
+				break;
+			}
 			if (p [0] == "descripcion") {
 				boton.mostrar_descripcion ();
-			} else if (boton.gameObject.activeInHierarchy && boton.boton.interactable) {
+			} else if (boton.boton.interactable) {
 				boton.boton.onClick.Invoke ();
 			}
 			break;
