@@ -47,6 +47,15 @@ public static class Escena {
 
 	/// <summary>One command line: avanza, pieza, boton, descripcion, nivel, toca, pellizca or estado.</summary>
 	public static void ejecuta (string linea, TextWriter salida) {
+		try {
+			orden (linea, salida);
+		} catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is OverflowException) {
+			// A cell or button off its range, or numbers missing or that don't read: thrown before the command does anything.
+			salida.WriteLine ("unknown command: " + linea);
+		}
+	}
+
+	private static void orden (string linea, TextWriter salida) {
 		string[] p = linea.Split (new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (p.Length == 0) {
 			return;

@@ -18,6 +18,15 @@ public class InicioTests {
 	}
 
 	[Fact]
+	public void Una_linea_que_no_se_lee_se_contesta_y_las_siguientes_se_cumplen () {
+		Escenas.crea ();
+		string salida = Escenas.ejecuta ("pieza 21 3", "pieza 2", "avanza x", "pieza 99999999999 1", "pieza 3 4", "boton 0", "avanza 0.1", "estado");
+		Assert.Equal (new[] { "unknown command: pieza 21 3", "unknown command: pieza 2", "unknown command: avanza x", "unknown command: pieza 99999999999 1" },
+			salida.Split ('\n').Take (4).Select (l => l.Trim ()));
+		Assert.Contains ("torre Torre_flechas(Clone) celda 3,4", salida);
+	}
+
+	[Fact]
 	public void Un_dedo_mueve_la_camara_al_reves_que_el_dedo () {
 		Escenas.crea ();
 		Escenas.ejecuta ("toca 10 0", "toca 0 5");
