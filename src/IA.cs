@@ -62,6 +62,7 @@ public class IA : MonoBehaviour {
 	public float game_speed=1;
 
 	private bool tengo_barra_vida;
+	private bool muerto;
 	public GameObject barra;
 	// Use this for initialization
 	void Awake(){
@@ -145,7 +146,7 @@ public class IA : MonoBehaviour {
 				if (invisible) {
 					Material[] mats2;
 					int sobra=0;
-					foreach (MeshRenderer ren in gameObject.GetComponentsInChildren<MeshRenderer>()) {
+					foreach (Renderer ren in gameObject.GetComponentsInChildren<Renderer>()) {
 						sobra=0;
 						// Assumes exactly one invisible material was added; renderers without it
 						// would overflow this shorter array.
@@ -207,6 +208,7 @@ public class IA : MonoBehaviour {
 			cuanto2 *=0.3f;
 			if (escudo-cuanto2 > 0) {
 				escudo -= cuanto2;
+				cuanto2 = 0; // el escudo se lo come todo
 			} else {
 				cuanto2 -= escudo; // que le diste ..- lo que me queda
 				escudo = 0;
@@ -230,6 +232,7 @@ public class IA : MonoBehaviour {
 					cuanto2 *=0.2f;
 					if (escudo-cuanto2 > 0) {
 						escudo -= cuanto2;
+						cuanto2 = 0; // el escudo se lo come todo
 					} else {
 						cuanto2 -= escudo; // que le diste ..- lo que me queda
 						escudo = 0; // el escudo se rompio
@@ -247,6 +250,7 @@ public class IA : MonoBehaviour {
 						float cuanto2 = cuanto; 
 						if (escudo -cuanto2 > 0) {
 							escudo -= cuanto2;
+							cuanto2 = 0; // el escudo se lo come todo
 						} else {
 							cuanto2 -=escudo;
 							escudo = 0; // el escudo se rompio
@@ -269,8 +273,7 @@ public class IA : MonoBehaviour {
 
 						if (escudo_maximo > 0 && escudo != escudo_maximo) { // si tengo escudo maximo puedo regenerar el escudo
 							// Regeneration waits escudo_intervalo after reaching a non-full
-							// shield; the wait counter is never reset, so later it regenerates at
-							// once.
+							// shield; the wait starts again once the shield is full.
 							if (escudo_intervalo > escudo_intervalo_cont) {
 								escudo_intervalo_cont += Time.deltaTime * game_speed;
 							} else {
@@ -283,6 +286,8 @@ public class IA : MonoBehaviour {
 
 								}
 							}
+						} else {
+							escudo_intervalo_cont = 0;
 						}
 					}
 
@@ -303,6 +308,12 @@ public class IA : MonoBehaviour {
 					/// reached its goal and costs the player vidas.
 					/// </summary>
 					public void muere(int como=0){
+						// Destroy waits for the end of the frame: a later hit or the exit in the
+						// same frame must not pay or summon again.
+						if (muerto) {
+							return;
+						}
+						muerto = true;
 						if (como == 0) {
 							if (oro > 0) {
 								FindObjectOfType<Interfaz> ().dar_oro (oro);

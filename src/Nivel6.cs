@@ -358,7 +358,7 @@ public class Nivel6 : Nivel
         mapa.genera_camino(0, puntos, 0);
         puntos = new Vector2[2];
         puntos[0] = new Vector2(11, 11);
-        puntos[1] = new Vector2(6, 9);
+        puntos[1] = new Vector2(11, 9);
         // This segment and the one at x = 16 use 2 as the first argument, where the other segments
         // here use 0.
         mapa.genera_camino(2, puntos, 0);

@@ -52,7 +52,7 @@ public class Oleada_GUI : MonoBehaviour {
 		Image[] imagenes = line.GetComponentsInChildren <Image> ();
 		// Assumes the prefab's second Image is the icon slot and that a sprite named after the mob
 		// exists.
-		imagenes [1].sprite = Instantiate (Resources.Load ("Mobs/Iconos/" + nombre, typeof(Sprite))) as Sprite;
+		imagenes [1].sprite = Resources.Load ("Mobs/Iconos/" + nombre, typeof(Sprite)) as Sprite;
 		Text[] texts = line.GetComponentsInChildren<Text> ();
 		// The first Text gets the mob name, every later Text gets the count.
 		for (int i = 0; i < texts.Length; i++) {

@@ -39,7 +39,8 @@ public class Torre : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Stays ready until a target appears; the cooldown only starts after a shot.
+		// A shooting tower stays ready until a target appears; the cooldown starts after each shot
+		// or burn.
 		if (disparar_listo) {//puede disparar
 			disparar ();
 		} else if (contador < disparo_cadencia) {//No dispara y no ha acabado la cadencia
@@ -75,6 +76,7 @@ public class Torre : MonoBehaviour {
 				}
 			}
 		} else {
+			disparar_listo = false;
 			area.haz_daño ();
 		}
 	}

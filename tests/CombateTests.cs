@@ -87,27 +87,27 @@ public class CombateTests {
 	}
 
 	[Fact]
-	public void Una_torre_de_area_quema_a_todos_los_de_su_area_cada_paso () {
+	public void Una_torre_de_area_quema_a_todos_los_de_su_area_y_espera_su_cadencia () {
 		Escenas.crea ();
 		Escenas.pon ("Torres/Torre_fuego", centro);
 		IA a = mob ("K13", 3), b = mob ("K13", -3), lejos = mob ("K13", 20);
 		Escena.avanza (0.1f);
-		Assert.Equal (60 - 5 * 0.4f, a.vida, 0.01f);
-		Assert.Equal (60 - 5 * 0.4f, b.vida, 0.01f);
-		Assert.Equal (60, lejos.vida);
+		Assert.Equal ((40f, 40f, 60f), (a.vida, b.vida, lejos.vida));
+		Escena.avanza (1f);
+		Assert.Equal (20f, a.vida);
 	}
 
 	[Fact]
 	public void Escudo_armadura_y_vida_se_reparten_el_daño () {
 		Escenas.crea ();
 		IA s01 = mob ("S01"), k11 = mob ("K11"), b20 = mob ("B20");
-		// Shield damage that the shield takes still reaches life at 40%.
-		s01.sufre_daño (new Vector3 (0, 0, 10));
-		Assert.Equal ((30f, 76f), (s01.escudo, s01.vida));
+		// Damage the shield takes, shield 10, armour 10 at 20% and life 10 at 30%, keeps off life.
+		s01.sufre_daño (new Vector3 (10, 10, 10));
+		Assert.Equal ((25f, 80f), (s01.escudo, s01.vida));
 		// 100 life damage against shield 20: 30 counts, the shield breaks, 10 carries on.
 		s01.escudo = 20;
 		s01.sufre_daño (new Vector3 (100, 0, 0));
-		Assert.Equal ((0f, 66f), (s01.escudo, s01.vida));
+		Assert.Equal ((0f, 70f), (s01.escudo, s01.vida));
 		k11.sufre_daño (new Vector3 (10, 0, 0));
 		Assert.Equal (200 - 6.3f, k11.vida, 0.01f);
 		k11.sufre_daño (new Vector3 (0, 0, 8));
@@ -145,6 +145,8 @@ public class CombateTests {
 		Assert.Equal (160f / 200, vida.barra.transform.localScale.x, 0.001f);
 		Escena.avanza (1.1f);
 		Assert.True (k11.barra == null);
+		// A second hit in the same frame neither pays nor summons again.
+		k11.sufre_daño (new Vector3 (1000, 0, 0));
 		k11.sufre_daño (new Vector3 (1000, 0, 0));
 		Escena.avanza (0.02f);
 		Assert.True (k11.barra == null);

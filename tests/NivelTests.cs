@@ -52,7 +52,7 @@ public class NivelTests {
 		Assert.True (n6.mapa.piezas [8, 11].construible);
 		Escena.avanza (1.1f);
 		Assert.False (n6.mapa.piezas [8, 11].construible);
-		Assert.True (n6.mapa.piezas [10, 10].acuatico);
+		Assert.True (n6.mapa.piezas [11, 10].acuatico);
 		Assert.Single (n6.spawn_points, s => s);
 	}
 
