@@ -51,10 +51,10 @@ public class Nivel4 : Nivel
         // wave index above 4 would reuse the previous wave's arrays and values.
         string[] enemigos = new string[] { };
         int[] num_enemigos = new int[] { };
-        float[] velocidad = new float[] { };
-        int[] valor = new int[] { };
+        float[] intervalo = new float[] { };
+        int[] veces = new int[] { };
         int oro = 20;
-        int vida = 0;
+        int gas = 0;
         float wait_time = 1.0f;
 
         // A null entry in spawn_points is skipped, and its row in oleadas is left as init_waves
@@ -69,15 +69,15 @@ public class Nivel4 : Nivel
                 {
 
                     // In each branch the arrays line up by index: enemigos[i] is the type,
-                    // num_enemigos[i] the count, velocidad[i] the speed and valor[i] the value of
-                    // entry i.
+                    // num_enemigos[i] the count, intervalo[i] the seconds between releases and
+                    // veces[i] the number of releases of entry i.
                     if (count2 == 0)
                     {
                         numero = 2;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "V10";
                         enemigos[1] = "K11";
@@ -85,11 +85,11 @@ public class Nivel4 : Nivel
                         num_enemigos[0] = 1;
                         num_enemigos[1] = 1;
 
-                        velocidad[0] = 2.0f;
-                        velocidad[1] = 0.5f;
+                        intervalo[0] = 2.0f;
+                        intervalo[1] = 0.5f;
 
-                        valor[0] = 4;
-                        valor[1] = 6;
+                        veces[0] = 4;
+                        veces[1] = 6;
 
                         wait_time = 1.0f;
                     }
@@ -99,16 +99,16 @@ public class Nivel4 : Nivel
                         numero = 1;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "K11";
 
                         num_enemigos[0] = 1;
 
-                        velocidad[0] = 1.0f;
+                        intervalo[0] = 1.0f;
 
-                        valor[0] = 20;
+                        veces[0] = 20;
 
                         wait_time = 1.0f;
                     }
@@ -117,8 +117,8 @@ public class Nivel4 : Nivel
                         numero = 2;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "V10";
                         enemigos[1] = "S01";
@@ -126,11 +126,11 @@ public class Nivel4 : Nivel
                         num_enemigos[0] = 1;
                         num_enemigos[1] = 1;
 
-                        velocidad[0] = 2.5f;
-                        velocidad[1] = 2f;
+                        intervalo[0] = 2.5f;
+                        intervalo[1] = 2f;
 
-                        valor[0] = 20;
-                        valor[1] = 6;
+                        veces[0] = 20;
+                        veces[1] = 6;
 
                         wait_time = 1.0f;
                     }
@@ -139,8 +139,8 @@ public class Nivel4 : Nivel
                         numero = 3;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "V10";
                         enemigos[1] = "S01";
@@ -150,13 +150,13 @@ public class Nivel4 : Nivel
                         num_enemigos[1] = 1;
                         num_enemigos[2] = 1;
 
-                        velocidad[0] = 3f;
-                        velocidad[1] = 2f;
-                        velocidad[2] = 0.5f;
+                        intervalo[0] = 3f;
+                        intervalo[1] = 2f;
+                        intervalo[2] = 0.5f;
 
-                        valor[0] = 20;
-                        valor[1] = 8;
-                        valor[2] = 20;
+                        veces[0] = 20;
+                        veces[1] = 8;
+                        veces[2] = 20;
 
                         wait_time = 1.0f;
                     }
@@ -165,8 +165,8 @@ public class Nivel4 : Nivel
                         numero = 4;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "V10";
                         enemigos[1] = "S01";
@@ -178,21 +178,21 @@ public class Nivel4 : Nivel
                         num_enemigos[2] = 1;
                         num_enemigos[3] = 1;
 
-                        velocidad[0] = 3.0f;
-                        velocidad[1] = 2f;
-                        velocidad[2] = 0.5f;
-                        velocidad[3] = 1f;
+                        intervalo[0] = 3.0f;
+                        intervalo[1] = 2f;
+                        intervalo[2] = 0.5f;
+                        intervalo[3] = 1f;
 
-                        valor[0] = 22;
-                        valor[1] = 10;
-                        valor[2] = 26;
-                        valor[3] = 50;
+                        veces[0] = 22;
+                        veces[1] = 10;
+                        veces[2] = 26;
+                        veces[3] = 50;
 
                         wait_time = 1.0f;
                     }
 
                     wave = new Wave();
-                    wave.set_up(spawn_points[count].gameObject, numero, enemigos, num_enemigos, velocidad, valor, oro, vida, wait_time);
+                    wave.set_up(spawn_points[count].gameObject, numero, enemigos, num_enemigos, intervalo, veces, oro, gas, wait_time);
                     // oleadas is indexed [spawn point][wave], so each spawn point gets its own
                     // copy of the same wave list.
                     oleadas[count][count2] = wave;
@@ -242,15 +242,15 @@ public class Nivel4 : Nivel
             int numero = 1;
             string[] enemigos = new string[] { };
             int[] num_enemigos = new int[] { };
-            float[] velocidad = new float[] { };
-            int[] valor = new int[] { };
+            float[] intervalo = new float[] { };
+            int[] veces = new int[] { };
             // Unlike the starting waves, which use oro = 20, these waves are built with oro = 0.
             int oro = 0;
-            int vida = 0;
+            int gas = 0;
             float wait_time = 1.0f;
 
-                // Fixed at 3 waves, independent of numero_oleadas. Only the last wave has a higher
-                // valor, 120 against 10.
+                // Fixed at 3 waves, independent of numero_oleadas. Only the last wave has more
+                // releases, 120 against 10.
                 for (int count2 = 0; count2 < 3; count2++)
                 {
                     if (count2 == 0)
@@ -258,16 +258,16 @@ public class Nivel4 : Nivel
                         numero = 1;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "B20";
 
                         num_enemigos[0] = 1;
 
-                        velocidad[0] = 1f;
+                        intervalo[0] = 1f;
 
-                        valor[0] = 10;
+                        veces[0] = 10;
 
                         wait_time = 1.0f;
                     }
@@ -276,16 +276,16 @@ public class Nivel4 : Nivel
                         numero = 1;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "B20";
 
                         num_enemigos[0] = 1;
 
-                        velocidad[0] = 1f;
+                        intervalo[0] = 1f;
 
-                        valor[0] = 10;
+                        veces[0] = 10;
 
                         wait_time = 1.0f;
                     }
@@ -294,22 +294,22 @@ public class Nivel4 : Nivel
                         numero = 1;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "B20";
 
                         num_enemigos[0] = 1;
 
-                        velocidad[0] = 1f;
+                        intervalo[0] = 1f;
 
-                        valor[0] = 120;
+                        veces[0] = 120;
 
                         wait_time = 1.0f;
                     }
 
                     wave = new Wave();
-                wave.set_up(punto_aparicion, numero, enemigos, num_enemigos, velocidad, valor, oro, vida, wait_time);
+                wave.set_up(punto_aparicion, numero, enemigos, num_enemigos, intervalo, veces, oro, gas, wait_time);
                 // Row 2 assumes the new spawn point is the third one, after spawn points 0 and 1.
                 oleadas[2][count2] = wave;
                 }

@@ -58,12 +58,12 @@ public class Nivel5 : Nivel
         int numero = 1;
         string[] enemigos = new string[] { };
         int[] num_enemigos = new int[] { };
-        float[] velocidad = new float[] { };
-        int[] valor = new int[] { };
+        float[] intervalo = new float[] { };
+        int[] veces = new int[] { };
         // oro carries over between waves. It is set only for waves 0 and 1, so waves 2 to 7 keep
         // oro = 10 from wave 1.
         int oro = 0;
-        int vida = 0;
+        int gas = 0;
         float wait_time = 1.0f;
 
         // Null spawn-point entries are skipped and their oleadas rows stay as init_waves left
@@ -78,15 +78,15 @@ public class Nivel5 : Nivel
                 {
 
                     // In each branch the arrays line up by index: enemigos[i] is the type,
-                    // num_enemigos[i] the count, velocidad[i] the speed and valor[i] the value of
-                    // entry i. numero must equal their length.
+                    // num_enemigos[i] the count, intervalo[i] the seconds between releases and
+                    // veces[i] the number of releases of entry i. numero must equal their length.
                     if (count2 == 0)
                     {
                         numero = 2;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S01";
                         enemigos[1] = "V10";
@@ -94,11 +94,11 @@ public class Nivel5 : Nivel
                         num_enemigos[0] = 1;
                         num_enemigos[1] = 1;
 
-                        velocidad[0] = 1.2f;
-                        velocidad[1] = 1f;
+                        intervalo[0] = 1.2f;
+                        intervalo[1] = 1f;
 
-                        valor[0] = 12;
-                        valor[1] = 10;
+                        veces[0] = 12;
+                        veces[1] = 10;
 
                         oro = 20;
                         wait_time = 1f;
@@ -109,8 +109,8 @@ public class Nivel5 : Nivel
                         numero = 2;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S01";
                         enemigos[1] = "B20";
@@ -118,11 +118,11 @@ public class Nivel5 : Nivel
                         num_enemigos[0] = 1;
                         num_enemigos[1] = 1;
 
-                        velocidad[0] = 1.2f;
-                        velocidad[1] = 1f;
+                        intervalo[0] = 1.2f;
+                        intervalo[1] = 1f;
 
-                        valor[0] = 12;
-                        valor[1] = 10;
+                        veces[0] = 12;
+                        veces[1] = 10;
 
                         oro = 10;
                         // wait_time rises across the waves: 1, 3, 5, 4, then 7 from wave 4 on.
@@ -133,8 +133,8 @@ public class Nivel5 : Nivel
                         numero = 2;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S01";
                         enemigos[1] = "B20";
@@ -142,11 +142,11 @@ public class Nivel5 : Nivel
                         num_enemigos[0] = 1;
                         num_enemigos[1] = 1;
 
-                        velocidad[0] = 1f;
-                        velocidad[1] = 0.8f;
+                        intervalo[0] = 1f;
+                        intervalo[1] = 0.8f;
 
-                        valor[0] = 14;
-                        valor[1] = 20;
+                        veces[0] = 14;
+                        veces[1] = 20;
 
                         wait_time = 5f;
                     }
@@ -155,8 +155,8 @@ public class Nivel5 : Nivel
                         numero = 3;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S01";
                         enemigos[1] = "B20";
@@ -166,13 +166,13 @@ public class Nivel5 : Nivel
                         num_enemigos[1] = 1;
                         num_enemigos[2] = 1;
 
-                        velocidad[0] = 3f;
-                        velocidad[1] = 2f;
-                        velocidad[2] = 0.5f;
+                        intervalo[0] = 3f;
+                        intervalo[1] = 2f;
+                        intervalo[2] = 0.5f;
 
-                        valor[0] = 20;
-                        valor[1] = 10;
-                        valor[2] = 30;
+                        veces[0] = 20;
+                        veces[1] = 10;
+                        veces[2] = 30;
 
                         wait_time = 4f;
                     }
@@ -181,8 +181,8 @@ public class Nivel5 : Nivel
                         numero = 4;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S01";
                         enemigos[1] = "B20";
@@ -194,15 +194,15 @@ public class Nivel5 : Nivel
                         num_enemigos[2] = 1;
                         num_enemigos[3] = 1;
 
-                        velocidad[0] = 2f;
-                        velocidad[1] = 2f;
-                        velocidad[2] = 0.5f;
-                        velocidad[3] = 1f;
+                        intervalo[0] = 2f;
+                        intervalo[1] = 2f;
+                        intervalo[2] = 0.5f;
+                        intervalo[3] = 1f;
 
-                        valor[0] = 36;
-                        valor[1] = 8;
-                        valor[2] = 28;
-                        valor[3] = 70;
+                        veces[0] = 36;
+                        veces[1] = 8;
+                        veces[2] = 28;
+                        veces[3] = 70;
 
                         wait_time = 7f;
                     }
@@ -211,8 +211,8 @@ public class Nivel5 : Nivel
                         numero = 4;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S01";
                         enemigos[1] = "B20";
@@ -224,17 +224,17 @@ public class Nivel5 : Nivel
                         num_enemigos[2] = 1;
                         num_enemigos[3] = 1;
 
-                        velocidad[0] = 1.5f;
-                        velocidad[1] = 2f;
-                        // K13 is given velocidad 10, far above the other entries, which range from
+                        intervalo[0] = 1.5f;
+                        intervalo[1] = 2f;
+                        // K13 is given intervalo 10, far above the other entries, which range from
                         // 0.5 to 3.
-                        velocidad[2] = 10f;
-                        velocidad[3] = 1f;
+                        intervalo[2] = 10f;
+                        intervalo[3] = 1f;
 
-                        valor[0] = 38;
-                        valor[1] = 8;
-                        valor[2] = 2;
-                        valor[3] = 40;
+                        veces[0] = 38;
+                        veces[1] = 8;
+                        veces[2] = 2;
+                        veces[3] = 40;
 
                         wait_time = 7f;
                     }
@@ -243,8 +243,8 @@ public class Nivel5 : Nivel
                         numero = 4;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S01";
                         enemigos[1] = "B20";
@@ -256,15 +256,15 @@ public class Nivel5 : Nivel
                         num_enemigos[2] = 1;
                         num_enemigos[3] = 1;
 
-                        velocidad[0] = 1.5f;
-                        velocidad[1] = 1f;
-                        velocidad[2] = 10f;
-                        velocidad[3] = 0.5f;
+                        intervalo[0] = 1.5f;
+                        intervalo[1] = 1f;
+                        intervalo[2] = 10f;
+                        intervalo[3] = 0.5f;
 
-                        valor[0] = 60;
-                        valor[1] = 18;
-                        valor[2] = 4;
-                        valor[3] = 50;
+                        veces[0] = 60;
+                        veces[1] = 18;
+                        veces[2] = 4;
+                        veces[3] = 50;
 
                         wait_time = 7f;
                     }
@@ -273,8 +273,8 @@ public class Nivel5 : Nivel
                         numero = 5;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S01";
                         enemigos[1] = "B20";
@@ -288,24 +288,24 @@ public class Nivel5 : Nivel
                         num_enemigos[3] = 1;
                         num_enemigos[4] = 1;
 
-                        velocidad[0] = 1.5f;
-                        velocidad[1] = 1f;
-                        velocidad[2] = 10f;
-                        velocidad[3] = 0.5f;
-                        velocidad[4] = 0.5f;
+                        intervalo[0] = 1.5f;
+                        intervalo[1] = 1f;
+                        intervalo[2] = 10f;
+                        intervalo[3] = 0.5f;
+                        intervalo[4] = 0.5f;
 
-                        valor[0] = 63;
-                        valor[1] = 16;
-                        valor[2] = 6;
-                        valor[3] = 80;
-                        // The last wave gives K11 a valor of 350, the largest value in this level.
-                        valor[4] = 350;
+                        veces[0] = 63;
+                        veces[1] = 16;
+                        veces[2] = 6;
+                        veces[3] = 80;
+                        // The last wave releases K11 350 times, the most in this level.
+                        veces[4] = 350;
 
                         wait_time = 7f;
                     }
 
                     wave = new Wave();
-                    wave.set_up(spawn_points[count].gameObject, numero, enemigos, num_enemigos, velocidad, valor, oro, vida, wait_time);
+                    wave.set_up(spawn_points[count].gameObject, numero, enemigos, num_enemigos, intervalo, veces, oro, gas, wait_time);
                     // oleadas is indexed [spawn point][wave].
                     oleadas[count][count2] = wave;
                 }
@@ -357,11 +357,11 @@ public class Nivel5 : Nivel
         int numero = 1;
         string[] enemigos = new string[] { };
         int[] num_enemigos = new int[] { };
-        float[] velocidad = new float[] { };
-        int[] valor = new int[] { };
+        float[] intervalo = new float[] { };
+        int[] veces = new int[] { };
         // Every wave built here gets oro 10.
         int oro = 10;
-        int vida = 0;
+        int gas = 0;
         float wait_time = 1.0f;
 
         // count picks the oleadas row, 2 + count, so rows 2 and 3 receive the same waves. The rows
@@ -375,16 +375,16 @@ public class Nivel5 : Nivel
                 numero = 1;
                 enemigos = new string[numero];
                 num_enemigos = new int[numero];
-                velocidad = new float[numero];
-                valor = new int[numero];
+                intervalo = new float[numero];
+                veces = new int[numero];
 
                 enemigos[0] = "B20";
 
                 num_enemigos[0] = 1;
 
-                velocidad[0] = 1f;
+                intervalo[0] = 1f;
 
-                valor[0] = 10;
+                veces[0] = 10;
 
                 wait_time = 1.0f;
             }
@@ -393,16 +393,16 @@ public class Nivel5 : Nivel
                 numero = 1;
                 enemigos = new string[numero];
                 num_enemigos = new int[numero];
-                velocidad = new float[numero];
-                valor = new int[numero];
+                intervalo = new float[numero];
+                veces = new int[numero];
 
                 enemigos[0] = "B20";
 
                 num_enemigos[0] = 1;
 
-                velocidad[0] = 1f;
+                intervalo[0] = 1f;
 
-                valor[0] = 10;
+                veces[0] = 10;
 
                 wait_time = 1.0f;
             }
@@ -411,16 +411,16 @@ public class Nivel5 : Nivel
                 numero = 1;
                 enemigos = new string[numero];
                 num_enemigos = new int[numero];
-                velocidad = new float[numero];
-                valor = new int[numero];
+                intervalo = new float[numero];
+                veces = new int[numero];
 
                 enemigos[0] = "B20";
 
                 num_enemigos[0] = 1;
 
-                velocidad[0] = 0.5f;
+                intervalo[0] = 0.5f;
 
-                valor[0] = 20;
+                veces[0] = 20;
 
                 wait_time = 1.0f;
             }
@@ -429,22 +429,22 @@ public class Nivel5 : Nivel
                 numero = 1;
                 enemigos = new string[numero];
                 num_enemigos = new int[numero];
-                velocidad = new float[numero];
-                valor = new int[numero];
+                intervalo = new float[numero];
+                veces = new int[numero];
 
                 enemigos[0] = "B20";
 
                 num_enemigos[0] = 1;
 
-                velocidad[0] = 0.5f;
+                intervalo[0] = 0.5f;
 
-                valor[0] = 20;
+                veces[0] = 20;
 
                 wait_time = 1.0f;
             }
 
             wave = new Wave();
-            wave.set_up(punto_aparicion, numero, enemigos, num_enemigos, velocidad, valor, oro, vida, wait_time);
+            wave.set_up(punto_aparicion, numero, enemigos, num_enemigos, intervalo, veces, oro, gas, wait_time);
             oleadas[2+count][count2] = wave;
         }
     }

@@ -57,11 +57,11 @@ public class Nivel6 : Nivel
         int numero = 1;
         string[] enemigos = new string[] { };
         int[] num_enemigos = new int[] { };
-        float[] velocidad = new float[] { };
-        int[] valor = new int[] { };
+        float[] intervalo = new float[] { };
+        int[] veces = new int[] { };
         // oro is set again in every branch. It is 25 for waves 0 to 2 and 50 from wave 3 on.
         int oro = 0;
-        int vida = 0;
+        int gas = 0;
         float wait_time = 1.0f;
 
         // Null spawn-point entries are skipped.
@@ -75,23 +75,23 @@ public class Nivel6 : Nivel
                 {
 
                     // In each branch the arrays line up by index: enemigos[i] is the type,
-                    // num_enemigos[i] the count, velocidad[i] the speed and valor[i] the value of
-                    // entry i. numero must equal their length.
+                    // num_enemigos[i] the count, intervalo[i] the seconds between releases and
+                    // veces[i] the number of releases of entry i. numero must equal their length.
                     if (count2 == 0)
                     {
                         numero = 1;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S02";
 
                         num_enemigos[0] = 1;
 
-                        velocidad[0] = 3f;
+                        intervalo[0] = 3f;
 
-                        valor[0] = 4;
+                        veces[0] = 4;
 
                         oro = 25;
                         wait_time = 3f;
@@ -102,8 +102,8 @@ public class Nivel6 : Nivel
                         numero = 2;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S02";
                         enemigos[1] = "B20";
@@ -111,11 +111,11 @@ public class Nivel6 : Nivel
                         num_enemigos[0] = 1;
                         num_enemigos[1] = 1;
 
-                        velocidad[0] = 3f;
-                        velocidad[1] = 1f;
+                        intervalo[0] = 3f;
+                        intervalo[1] = 1f;
 
-                        valor[0] = 4;
-                        valor[1] = 8;
+                        veces[0] = 4;
+                        veces[1] = 8;
 
                         oro = 25;
                         wait_time = 3f;
@@ -125,8 +125,8 @@ public class Nivel6 : Nivel
                         numero = 3;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S02";
                         enemigos[1] = "B20";
@@ -136,13 +136,13 @@ public class Nivel6 : Nivel
                         num_enemigos[1] = 1;
                         num_enemigos[2] = 1;
 
-                        velocidad[0] = 3f;
-                        velocidad[1] = 1f;
-                        velocidad[2] = 1f;
+                        intervalo[0] = 3f;
+                        intervalo[1] = 1f;
+                        intervalo[2] = 1f;
 
-                        valor[0] = 4;
-                        valor[1] = 8;
-                        valor[2] = 8;
+                        veces[0] = 4;
+                        veces[1] = 8;
+                        veces[2] = 8;
 
                         oro = 25;
                         wait_time = 3f;
@@ -152,8 +152,8 @@ public class Nivel6 : Nivel
                         numero = 3;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S02";
                         enemigos[1] = "B20";
@@ -163,14 +163,14 @@ public class Nivel6 : Nivel
                         num_enemigos[1] = 1;
                         num_enemigos[2] = 1;
 
-                        velocidad[0] = 3f;
-                        velocidad[1] = 1f;
-                        // K13 is given velocidad 6, well above the other entries in this wave.
-                        velocidad[2] = 6f;
+                        intervalo[0] = 3f;
+                        intervalo[1] = 1f;
+                        // K13 is given intervalo 6, well above the other entries in this wave.
+                        intervalo[2] = 6f;
 
-                        valor[0] = 5;
-                        valor[1] = 12;
-                        valor[2] = 4;
+                        veces[0] = 5;
+                        veces[1] = 12;
+                        veces[2] = 4;
 
                         oro = 50;
                         wait_time = 3f;
@@ -180,8 +180,8 @@ public class Nivel6 : Nivel
                         numero = 3;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S02";
                         enemigos[1] = "B20";
@@ -191,13 +191,13 @@ public class Nivel6 : Nivel
                         num_enemigos[1] = 1;
                         num_enemigos[2] = 1;
 
-                        velocidad[0] = 2.8f;
-                        velocidad[1] = 0.8f;
-                        velocidad[2] = 6f;
+                        intervalo[0] = 2.8f;
+                        intervalo[1] = 0.8f;
+                        intervalo[2] = 6f;
 
-                        valor[0] = 5;
-                        valor[1] = 12;
-                        valor[2] = 4;
+                        veces[0] = 5;
+                        veces[1] = 12;
+                        veces[2] = 4;
 
                         oro = 50;
                         wait_time = 3f;
@@ -207,8 +207,8 @@ public class Nivel6 : Nivel
                         numero = 4;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "V10";
                         enemigos[1] = "K12";
@@ -220,15 +220,15 @@ public class Nivel6 : Nivel
                         num_enemigos[2] = 1;
                         num_enemigos[3] = 1;
 
-                        velocidad[0] = 1f;
-                        velocidad[1] = 1f;
-                        velocidad[2] = 1f;
-                        velocidad[3] = 1f;
+                        intervalo[0] = 1f;
+                        intervalo[1] = 1f;
+                        intervalo[2] = 1f;
+                        intervalo[3] = 1f;
 
-                        valor[0] = 15;
-                        valor[1] = 15;
-                        valor[2] = 15;
-                        valor[3] = 15;
+                        veces[0] = 15;
+                        veces[1] = 15;
+                        veces[2] = 15;
+                        veces[3] = 15;
 
                         oro = 50;
                         wait_time = 3f;
@@ -238,8 +238,8 @@ public class Nivel6 : Nivel
                         numero = 6;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S02";
                         enemigos[1] = "K13";
@@ -255,19 +255,19 @@ public class Nivel6 : Nivel
                         num_enemigos[4] = 1;
                         num_enemigos[5] = 1;
 
-                        velocidad[0] = 4f;
-                        velocidad[1] = 6f;
-                        velocidad[2] = 1f;
-                        velocidad[3] = 1f;
-                        velocidad[4] = 1f;
-                        velocidad[5] = 1f;
+                        intervalo[0] = 4f;
+                        intervalo[1] = 6f;
+                        intervalo[2] = 1f;
+                        intervalo[3] = 1f;
+                        intervalo[4] = 1f;
+                        intervalo[5] = 1f;
 
-                        valor[0] = 8;
-                        valor[1] = 5;
-                        valor[2] = 15;
-                        valor[3] = 15;
-                        valor[4] = 15;
-                        valor[5] = 15;
+                        veces[0] = 8;
+                        veces[1] = 5;
+                        veces[2] = 15;
+                        veces[3] = 15;
+                        veces[4] = 15;
+                        veces[5] = 15;
 
                         oro = 50;
                         wait_time = 3f;
@@ -277,8 +277,8 @@ public class Nivel6 : Nivel
                         numero = 6;
                         enemigos = new string[numero];
                         num_enemigos = new int[numero];
-                        velocidad = new float[numero];
-                        valor = new int[numero];
+                        intervalo = new float[numero];
+                        veces = new int[numero];
 
                         enemigos[0] = "S02";
                         enemigos[1] = "K13";
@@ -294,26 +294,26 @@ public class Nivel6 : Nivel
                         num_enemigos[4] = 1;
                         num_enemigos[5] = 1;
 
-                        velocidad[0] = 4f;
-                        velocidad[1] = 6f;
-                        velocidad[2] = 1f;
-                        velocidad[3] = 1f;
-                        velocidad[4] = 1f;
-                        velocidad[5] = 1f;
+                        intervalo[0] = 4f;
+                        intervalo[1] = 6f;
+                        intervalo[2] = 1f;
+                        intervalo[3] = 1f;
+                        intervalo[4] = 1f;
+                        intervalo[5] = 1f;
 
-                        valor[0] = 10;
-                        valor[1] = 5;
-                        valor[2] = 15;
-                        valor[3] = 15;
-                        valor[4] = 15;
-                        valor[5] = 15;
+                        veces[0] = 10;
+                        veces[1] = 5;
+                        veces[2] = 15;
+                        veces[3] = 15;
+                        veces[4] = 15;
+                        veces[5] = 15;
 
                         oro = 50;
                         wait_time = 3f;
                     }
 
                     wave = new Wave();
-                    wave.set_up(spawn_points[count].gameObject, numero, enemigos, num_enemigos, velocidad, valor, oro, vida, wait_time);
+                    wave.set_up(spawn_points[count].gameObject, numero, enemigos, num_enemigos, intervalo, veces, oro, gas, wait_time);
                     // oleadas is indexed [spawn point][wave].
                     oleadas[count][count2] = wave;
                 }
