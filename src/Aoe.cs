@@ -47,10 +47,10 @@ public class Aoe : MonoBehaviour {
 	/// Packs the tower's life, armour and shield damage as x, y, z, the order IA.sufre_daño reads.
 	/// </summary>
 	public Vector3 haz_daño(){
-		Vector3 algo;
-		algo.x = torre.proyectil_daño_vida;
-		algo.y = torre.proyectil_daño_armadura;
-		algo.z = torre.proyectil_daño_escudo;
-		return algo;
+		Vector3 damage;
+		damage.x = torre.proyectil_daño_vida;
+		damage.y = torre.proyectil_daño_armadura;
+		damage.z = torre.proyectil_daño_escudo;
+		return damage;
 	}
 }

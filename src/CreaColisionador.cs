@@ -14,9 +14,9 @@ public class CreaColisionador : MonoBehaviour {
 		float largo = 1;
 		float alto = 1;
 
-		Vector2 algo = GetComponent<RectTransform> ().rect.size;
-		largo = algo [0];
-		alto = algo [1];
+		Vector2 tamaño = GetComponent<RectTransform> ().rect.size;
+		largo = tamaño [0];
+		alto = tamaño [1];
 
 		colider.size= new Vector3 (largo,alto,1);
 
