@@ -341,10 +341,8 @@ public class IA : MonoBehaviour {
 						Destroy (gameObject);	
 					}
 					public void crea_barra_vida(){
+						// The prefab's bars: index 0 must be life and index 1 shield.
 						BarraVida[] barras;
-						// The array is replaced by the prefab's bars; index 0 must be life and
-						// index 1 shield.
-						barras = new BarraVida[2];
 						if (tengo_barra_vida == false) {
 							Vector3 posicion = transform.position;
 							posicion.y+=2;

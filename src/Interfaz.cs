@@ -34,8 +34,7 @@ public class Interfaz : MonoBehaviour {
 
 	void Start () {
 		foreach (BotonTorre b in botones) {
-			BotonTorre boton = b;
-			b.boton.onClick.AddListener (() => construye (boton));
+			b.boton.onClick.AddListener (() => construye (b));
 		}
 		set_pieza (null);
 	}

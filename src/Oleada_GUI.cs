@@ -57,7 +57,7 @@ public class Oleada_GUI : MonoBehaviour {
 		// The first Text gets the mob name, every later Text gets the count.
 		for (int i = 0; i < texts.Length; i++) {
 			if (i == 0) {
-				texts [i].text = nombre.ToString();
+				texts [i].text = nombre;
 			} else {
 				texts [i].text = "x"+cantidad.ToString();
 			}
