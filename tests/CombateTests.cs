@@ -148,7 +148,7 @@ public class CombateTests {
 		// A second hit in the same frame neither pays nor summons again.
 		k11.sufre_daño (new Vector3 (1000, 0, 0));
 		k11.sufre_daño (new Vector3 (1000, 0, 0));
-		Escena.avanza (0.02f);
+		Escena.avanza (Escena.paso);
 		Assert.True (k11.barra == null);
 		Assert.Equal (new[] { "B20(Clone)", "B20(Clone)" }, Escenas.todos<IA> ().Select (i => i.name));
 	}

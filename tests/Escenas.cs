@@ -24,7 +24,7 @@ static class Escenas {
 	}
 	public static int[] celda (Vector3 v) { return new[] { (int)System.Math.Round (v.x / 3), (int)System.Math.Round (v.z / 3) }; }
 	public static string celdas (Nivel n, System.Func<Pieza, bool> que) {
-		return string.Join (" ", Enumerable.Range (0, 21).SelectMany (x => Enumerable.Range (0, 21).Select (y => (x, y)))
+		return string.Join (" ", Enumerable.Range (0, n.mapa_ancho).SelectMany (x => Enumerable.Range (0, n.mapa_alto).Select (y => (x, y)))
 			.Where (c => que (n.mapa.piezas [c.x, c.y])).Select (c => c.x + "," + c.y));
 	}
 }

@@ -26,7 +26,7 @@ public class MapaTests {
 		for (int i = 0; i < 3000 && mob; i++) {
 			int[] c = Escenas.celda (mob.transform.position);
 			pisadas.Add ((c [0], c [1]));
-			Engine.Step (0.02f);
+			Engine.Step (Escena.paso);
 		}
 		Assert.False (mob);
 		Assert.Equal (19, Escenas.interfaz.vidas);
